@@ -75,6 +75,7 @@ namespace BFBC2Bot
 			CmdFuncs["!removeban"] = new CmdFuncData(RemoveBanCmd, IrcOutMsg.EMsgType.Privmsg, true, "RemoveBan", "'!removeban <idtype> <id>' to remove an entry from the banlist. <idtype> can be 'guid', 'ip' or 'name'.");
 			CmdFuncs["!addban"] = new CmdFuncData(AddBanCmd, IrcOutMsg.EMsgType.Privmsg, true, "AddBan", "'!addban <idtype> <id> <duration> [reason]' to add an entry to the banlist. <idtype> can be 'guid', 'ip' or 'name'. <duration> can be 'perm', 'round' or an amount of seconds.");
 			CmdFuncs["!banlist"] = new CmdFuncData(BanListCmd, IrcOutMsg.EMsgType.Notice, true, "BanList", "'!banlist [idtype] [id]' to display the banlist. [idtype] and [id] can be used to show a part of the banlist. [idtype] can be 'guid', 'ip' or 'name'.");
+			CmdFuncs["!sendreq"] = new CmdFuncData(SendReqCmd, IrcOutMsg.EMsgType.Privmsg, true, "SendReq", "'!sendreq <words>' to send a request to the game server and display the response.");
 			// Any command whose key has its configuration flag set to false is marked disabled.
 			// Every command key is expected to exist in Bot.Cfg.Funcs.
 			foreach (KeyValuePair<string, CmdFuncData> current in CmdFuncs)
@@ -183,22 +184,23 @@ namespace BFBC2Bot
 		private void ThreadPoolCallback(object In)
 		{
 			ThreadPoolParams tp_params = (ThreadPoolParams)In;
-			Thread.CurrentThread.Name = "BfSendThread " + tp_params.ThreadId;
-			Bot.Logger.Log(Thread.CurrentThread.Name + " accepted '" + tp_params.FuncData.Tag + string.Join(" ", tp_params.Arguments.ToArray()) + "'.");
+			// Pool threads are reused and a thread name can be set only once, so the name is kept here.
+			string thread_name = "BfSendThread " + tp_params.ThreadId;
+			Bot.Logger.Log(thread_name + " accepted '" + tp_params.FuncData.Tag + string.Join(" ", tp_params.Arguments.ToArray()) + "'.");
 			try
 			{
 				tp_params.FuncData.Handler(tp_params.Msg, tp_params.Arguments.ToArray(), tp_params.FuncData);
 			}
 			catch (BotException ex)
 			{
-				SendToIrc(IrcOutMsg.EMsgType.Notice, tp_params.Msg, tp_params.FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+				SendToIrc(IrcOutMsg.EMsgType.Notice, tp_params.Msg, tp_params.FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 				{
 					"Error: " + ex.Message
 				});
 			}
 			catch (BfRequestException)
 			{
-				SendToIrc(IrcOutMsg.EMsgType.Notice, tp_params.Msg, tp_params.FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+				SendToIrc(IrcOutMsg.EMsgType.Notice, tp_params.Msg, tp_params.FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 				{
 					"Could not execute command due to a synchronization error, please try again."
 				});
@@ -217,7 +219,7 @@ namespace BFBC2Bot
 			{
 				// Handlers throw ArgumentException for bad arguments, and the user is then shown
 				// the command's usage text.
-				SendToIrc(IrcOutMsg.EMsgType.Notice, tp_params.Msg, tp_params.FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+				SendToIrc(IrcOutMsg.EMsgType.Notice, tp_params.Msg, tp_params.FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 				{
 					tp_params.FuncData.Usage
 				});
@@ -227,7 +229,7 @@ namespace BFBC2Bot
 				// Any other exception terminates the bot.
 				Bot.Exit(ex2);
 			}
-			Bot.Logger.Log(Thread.CurrentThread.Name + " finished '" + tp_params.FuncData.Tag + "'.");
+			Bot.Logger.Log(thread_name + " finished '" + tp_params.FuncData.Tag + "'.");
 		}
 
 		// Processes IRC messages, dispatching them to the thread pool if the command is valid.
@@ -248,7 +250,7 @@ namespace BFBC2Bot
 				bool flag2 = func.Disabled;
 				if (flag2)
 				{
-					SendToIrc(IrcOutMsg.EMsgType.Notice, Msg, func.Tag, IrcOutMsg.ETagType.Custom, new string[]
+					SendToIrc(IrcOutMsg.EMsgType.Notice, Msg, func.Tag, IrcOutMsg.ETagType.Response, new string[]
 					{
 						"Error: Command '" + cmd + "' has been disabled in configuration."
 					});
@@ -301,20 +303,16 @@ namespace BFBC2Bot
 		// Restarts the bot and exits.
 		private void RestartBotCmd(IrcClient.IrcMessage Msg, string[] Arguments, CmdFuncData FuncData)
 		{
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				"Restarting..."
 			});
 			// A short pause gives the reply a chance to go out before the new process starts and
 			// this one exits.
 			Thread.Sleep(100);
-			// The new process is started from the current command line with surrounding quotes and
-			// spaces removed, and the config file path is passed as its argument.
-			Process.Start(Environment.CommandLine.Trim(new char[]
-			{
-				'"',
-				' '
-			}), Bot.Cfg.ConfigFile);
+			// The new process is started from the program's own path, and the config file path is
+			// passed as its argument.
+			Process.Start(Environment.GetCommandLineArgs()[0], Bot.Cfg.ConfigFile);
 			Environment.Exit(1);
 		}
 
@@ -382,7 +380,7 @@ namespace BFBC2Bot
 				}
 			}
 			AddBanListEntry(idType, id, duration, seconds, reason);
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				"Banned '" + player + "' by " + idType + "."
 			});
@@ -413,7 +411,7 @@ namespace BFBC2Bot
 			}
 			AddBanListEntry(idType, id, duration, seconds, reason);
 			string duration_info = (seconds > 0) ? (seconds + " seconds") : ("'" + duration + "'");
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				"Banlist entry '" + id + "' for idtype '" + idType + "' with a duration of " + duration_info + " added."
 			});
@@ -502,7 +500,7 @@ namespace BFBC2Bot
 				}
 				throw ex;
 			}
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				"Banlist entry '" + id + "' for idtype '" + idType + "' removed."
 			});
@@ -719,7 +717,7 @@ namespace BFBC2Bot
 				',',
 				' '
 			}) + ".";
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				response,
 				admin_str
@@ -881,7 +879,7 @@ namespace BFBC2Bot
 				' ',
 				','
 			});
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				"The current maplist is: " + response + "."
 			});
@@ -916,7 +914,7 @@ namespace BFBC2Bot
 			// The next-level index reported by the server is used directly to index the fetched
 			// map list.
 			int num = Convert.ToInt32(msg.Words[1]);
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				"The next map will be: " + maps[num] + "."
 			});
@@ -958,15 +956,15 @@ namespace BFBC2Bot
 			{
 				foreach (TeamInfo team in Game.Teams.Values)
 				{
-					// Team scores sit at word 9 plus the team index in the serverInfo reply.
-					team_scores = team_scores + team + "(" + msg.Words[9 + team.IndexInt] + ") ";
+					// Team scores sit at word 8 plus the team index in the serverInfo reply.
+					team_scores = team_scores + team + "(" + msg.Words[8 + team.IndexInt] + ") ";
 				}
 			}
 			team_scores = team_scores.Trim(new char[]
 			{
 				' '
 			});
-			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				"Server:  " + server_name,
 				"Map:     " + mapname + " (" + state + ")",
@@ -1202,7 +1200,7 @@ namespace BFBC2Bot
 			}
 			int txt_start = flag ? 2 : 1;
 			string txt = string.Join(" ", Arguments, txt_start, Arguments.Count<string>() - txt_start);
-			SendToIrc(IrcOutMsg.EDestType.AdminChan, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+			SendToIrc(IrcOutMsg.EDestType.Admin, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 			{
 				(flag ? "Yell" : "Msg") + " to " + toPlayer + " sent."
 			});
@@ -1248,7 +1246,7 @@ namespace BFBC2Bot
 			if (flag)
 			{
 				SendYellToGame(txt, Arguments[1], "team", team.IndexStr);
-				SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Custom, new string[]
+				SendToIrc(FuncData.MsgType, Msg, FuncData.Tag, IrcOutMsg.ETagType.Response, new string[]
 				{
 					"Yell to team " + team + " sent."
 				});

@@ -135,6 +135,11 @@ namespace BFBC2Bot
                         else
                             throw new BfSocketException(BfSocketException.ErrCode.SocketErr);
                     }
+                    catch (ObjectDisposedException)
+                    {
+                        // Closed by Bot.Main to restart the connection.
+                        throw new BfSocketException(BfSocketException.ErrCode.SocketErr);
+                    }
                 }
                 while (Count < Size);
             }

@@ -58,8 +58,8 @@ namespace BFBC2Bot
 
                 Sock.Close();
 
-                if(IrcThreadObj.Active) MsgsToIrc.Add(new IrcOutMsg(IrcOutMsg.EDestType.ALL, 
-                    "Notification", IrcOutMsg.ETagType.Notification, 
+                if(IrcThreadObj.Active) MsgsToIrc.Add(new IrcOutMsg(IrcOutMsg.EDestType.Both, 
+                    "Notification", IrcOutMsg.ETagType.Event, 
                     "Lost connection to Bad Company 2 server, attempting to reconnect..."));
                 MsgsFromIrc.Add(default(IrcMessage));
 
@@ -90,8 +90,8 @@ namespace BFBC2Bot
                 {
                     if(BfRestarted)
                     {
-                        MsgsToIrc.Add(new IrcOutMsg(IrcOutMsg.EDestType.ALL, "Notification", 
-                            IrcOutMsg.ETagType.Notification, 
+                        MsgsToIrc.Add(new IrcOutMsg(IrcOutMsg.EDestType.Both, "Notification", 
+                            IrcOutMsg.ETagType.Event, 
                             "Reconnect attempt failed, trying again in 60 seconds."));
                         System.Threading.Thread.Sleep(60 * 1000);
                         continue;
@@ -103,8 +103,8 @@ namespace BFBC2Bot
             }
 
             if(BfRestarted)
-                MsgsToIrc.Add(new IrcOutMsg(IrcOutMsg.EDestType.ALL, "Notification", 
-                    IrcOutMsg.ETagType.Notification, "Successfully reconnected to Bad Company 2 server."));
+                MsgsToIrc.Add(new IrcOutMsg(IrcOutMsg.EDestType.Both, "Notification", 
+                    IrcOutMsg.ETagType.Event, "Successfully reconnected to Bad Company 2 server."));
 
             Game = new GameInfo();
             AdminMsgTimers = new ConcurrentDictionary<string, System.Timers.Timer>();

@@ -54,7 +54,7 @@ namespace BFBC2Bot
                 Log("Error while trying to delete excess log files: " + e);
             }
 
-            LogFileName = @"Logs\" + DateTime.Now.ToString().Replace(':', ';') + ".html";
+            LogFileName = @"Logs\" + DateTime.Now.ToString().Replace(':', ';').Replace('/', '-') + ".html";
         }
 
         public void Log(String Line)

@@ -66,9 +66,10 @@ namespace BFBC2Bot
         public void ThreadPoolCallback(Object In)
         {
             ThreadPoolParams P = (ThreadPoolParams)In;
-            Thread.CurrentThread.Name = "EWT " + P.ThreadId;
+            // Pool threads are reused and a thread name can be set only once, so the name is kept here.
+            String ThreadName = "EWT " + P.ThreadId;
 
-            Bot.Logger.Log(Thread.CurrentThread.Name + " accepted '" + 
+            Bot.Logger.Log(ThreadName + " accepted '" + 
                 String.Join(" ", P.Msg.Words.ToArray()) + "'.");
             String Name = (string)P.Msg.Words[0];
             EventFuncData D = EventFuncs[Name];
@@ -87,7 +88,7 @@ namespace BFBC2Bot
                 Bot.Exit(e);
             }
 
-            Bot.Logger.Log(Thread.CurrentThread.Name + " finished '" + P.Msg.Words[0] + "'.");
+            Bot.Logger.Log(ThreadName + " finished '" + P.Msg.Words[0] + "'.");
         }
 
         private void PunkBusterEvent(BfMsg Msg, EventFuncData FuncData)
@@ -112,10 +113,10 @@ namespace BFBC2Bot
             Game.UpdatePlayerList("player", Msg.Words[1]);
             if(!FuncData.Disabled)
             {
-                SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, 
+                SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, 
                     FuncData.TagType, Pl + " has joined the game and is now on team " + Pl.Team + ".");
 
-                SendToIrc(IrcOutMsg.EDestType.ERIC, "TeamBalance", 
+                SendToIrc(IrcOutMsg.EDestType.Admin, "TeamBalance", 
                     IrcOutMsg.ETagType.TeamBalance, "Team balances are now: " + Game.GetTeamBalances() + ".");
             }
         }
@@ -131,9 +132,9 @@ namespace BFBC2Bot
 
             if(!FuncData.Disabled)
             {
-                SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, 
+                SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, 
                     FuncData.TagType, Pl + " has left the game.");
-                SendToIrc(IrcOutMsg.EDestType.ERIC, "TeamBalance", 
+                SendToIrc(IrcOutMsg.EDestType.Admin, "TeamBalance", 
                     IrcOutMsg.ETagType.TeamBalance, "Team balances are now: " + Game.GetTeamBalances() + ".");
             }
         }
@@ -163,11 +164,11 @@ namespace BFBC2Bot
                 String HeadShot = bool.Parse(Msg.Words[4]) ? "(HS)" : "";
 
                 if(Killer.Name == Victim.Name)
-                    SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, FuncData.TagType,
+                    SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, FuncData.TagType,
                             Victim + " committed suicide" + 
                             (Weapon == "" ? "" : " with a " + Weapon) + ".");
                 else
-                    SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, FuncData.TagType,
+                    SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, FuncData.TagType,
                             Killer + " killed " + Victim + " with a " + 
                             Weapon + " " + HeadShot +
                             " from a distance of " + GetKillDistance(Msg) + "m.");
@@ -177,7 +178,7 @@ namespace BFBC2Bot
         private void KickEvent(BfMsg Msg, EventFuncData FuncData)
         {
             if(!FuncData.Disabled)
-                SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, FuncData.TagType,
+                SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, FuncData.TagType,
                     Msg.Words[1] + " was kicked for: '" + Msg.Words[2] + "'.");
         }
 
@@ -191,7 +192,7 @@ namespace BFBC2Bot
 
             if(!FuncData.Disabled)
             {
-                SendToIrc(IrcOutMsg.EDestType.ERIC, FuncData.Tag, FuncData.TagType, 
+                SendToIrc(IrcOutMsg.EDestType.Admin, FuncData.Tag, FuncData.TagType, 
                     Pl + " spawned as " + Pl.Kit + ", [" + Pl.WeaponString + "], [" + Pl.SpecString + "].");
             }
         }
@@ -206,10 +207,10 @@ namespace BFBC2Bot
 
             if(!FuncData.Disabled && Game.GetPlayer(Name, out Pl, true))
             {
-                SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, FuncData.TagType,
+                SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, FuncData.TagType,
                     Pl + " changed to team " + Pl.Team + ".");
 
-                SendToIrc(IrcOutMsg.EDestType.ERIC, "TeamBalance", 
+                SendToIrc(IrcOutMsg.EDestType.Admin, "TeamBalance", 
                     IrcOutMsg.ETagType.TeamBalance, "Team balances are now: " + Game.GetTeamBalances() + ".");
             }
         }
@@ -232,7 +233,7 @@ namespace BFBC2Bot
         private void LoadingLevelEvent(BfMsg Msg, EventFuncData FuncData)
         {
             if(!FuncData.Disabled)
-                SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, FuncData.TagType,
+                SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, FuncData.TagType,
                     "Server is loading map " + MapInfo.GetMapName(Msg.Words[1]) + ".");
         }
 
@@ -241,14 +242,14 @@ namespace BFBC2Bot
             Game.ProcessGameTransition();
 
             if(!FuncData.Disabled)
-                SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, FuncData.TagType,
+                SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, FuncData.TagType,
                     "Server has finished loading map.");
         }
         
         private void RoundOverEvent(BfMsg Msg, EventFuncData FuncData)
         {
             if(!FuncData.Disabled)
-                SendToIrc(IrcOutMsg.EDestType.ALL, FuncData.Tag, FuncData.TagType,
+                SendToIrc(IrcOutMsg.EDestType.Both, FuncData.Tag, FuncData.TagType,
                     "Team " + Game.GetTeam(Msg.Words[1]) + " won this round!");
         }
 
@@ -269,7 +270,7 @@ namespace BFBC2Bot
                 Game.GetPlayer(Name, out Pl, false);
                 Name = Pl.ToString();
             }
-            Dest = Scope == "all" ? IrcOutMsg.EDestType.ALL : IrcOutMsg.EDestType.ERIC;
+            Dest = Scope == "all" ? IrcOutMsg.EDestType.Both : IrcOutMsg.EDestType.Admin;
             Tag = (IrcOutMsg.ETagType)Enum.Parse(typeof(IrcOutMsg.ETagType), Scope, true);
             Type = char.ToUpper(Scope[0]) + Scope.Substring(1);
 
@@ -346,7 +347,7 @@ namespace BFBC2Bot
                 Bot.AdminMsgTimers[Name] = Timer;
             }
 
-            SendToIrc(IrcOutMsg.EDestType.ERIC, "Admin", IrcOutMsg.ETagType.Info, 
+            SendToIrc(IrcOutMsg.EDestType.Admin, "Admin", IrcOutMsg.ETagType.Admin, 
                     Name + ": " + (Msg.Words[2].Length > 7 ? Msg.Words[2].Substring(7) : ""));
 
             if(Admins.Length == 0)
@@ -368,8 +369,8 @@ namespace BFBC2Bot
                 {
                     System.Timers.Timer RemovedTimer;
 
-                    SendToIrc(IrcOutMsg.EMsgType.PRIVMSG, GetAdminNicks(), "Admin", 
-                        IrcOutMsg.ETagType.Info, Entry.Key + 
+                    SendToIrc(IrcOutMsg.EMsgType.Privmsg, GetAdminNicks(), "Admin", 
+                        IrcOutMsg.ETagType.Admin, Entry.Key + 
                         " sent a message to the admin channel 30 seconds ago and has not yet received a reply.");
                     Bot.AdminMsgTimers.TryRemove(Entry.Key, out RemovedTimer);
                     break;

@@ -138,15 +138,17 @@ namespace BFBC2Bot
         public void UpdateTeamAndSquad(TeamInfo NewTeam, string NewSquadId)
         {
             lock (this)
+            {
+                SquadIdVal = NewSquadId;
                 if (Team != NewTeam)
                 {
                     // Remove player from team list if he's actually in a team
                     if (!(Team is null))
                         Team.RemovePlayer();
                     TeamVal = NewTeam;
-                    SquadIdVal = NewSquadId;
                     Team.AddPlayer();
                 }
+            }
         }
 
         public void RemoveFromGame()

@@ -99,7 +99,7 @@ namespace ConfigEditor {
 			UpdateFileName(FileName);
 			
 			//Try loading the config.cfg file:
-			if(File.Exists("config.cfg"))
+			if(File.Exists(FileName))
 				ReadConfig();
 			else {
 				//If it doesn't exist, make a config file with the default values.
