@@ -98,7 +98,7 @@ namespace ConfigEditor {
 			//Set the window label to the loaded file
 			UpdateFileName(FileName);
 			
-			//Try loading the config.cfg file:
+			//Try loading the config file:
 			if(File.Exists(FileName))
 				ReadConfig();
 			else {
