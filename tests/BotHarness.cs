@@ -130,7 +130,7 @@ namespace Tests
 		{
 		}
 
-		public BotHarness(bool StartTheBot, params string[] Changes)
+		public BotHarness(bool StartTheBot)
 		{
 			Directory.CreateDirectory(Dir);
 			File.WriteAllText(Path.Combine(Dir, "ngircd.conf"), File.ReadAllText(Path.Combine(Root, "stubs", "ngircd.conf"))
@@ -145,7 +145,7 @@ namespace Tests
 			Irc.Send("JOIN #public");
 			Irc.Lines.WaitFor("JOIN :#public");
 			if (StartTheBot)
-				StartBot(Config("bot.cfg", Changes));
+				StartBot(Config("bot.cfg"));
 		}
 
 		public static int FreePort()
@@ -239,9 +239,9 @@ namespace Tests
 		/// <summary>
 		/// Starts the bot from a shell in a terminal, as the config editor offer reads a key from one.
 		/// </summary>
-		public Process StartBotInTerminal(string ConfigFile)
+		public void StartBotInTerminal(string ConfigFile)
 		{
-			return Bot = Start("script", "-qfc \"mono BFBC2Bot.exe " + ConfigFile + "; sleep 60\" /dev/null", BotOut);
+			Bot = Start("script", "-qfc \"mono BFBC2Bot.exe " + ConfigFile + "; sleep 60\" /dev/null", BotOut);
 		}
 
 		public IrcUserClient User(string Nick)

@@ -152,6 +152,8 @@ namespace IrcDotNet
 		{
 			IList<string> p = msg.Parameters;
 			IrcUser source = msg.Source;
+			// The channel a JOIN, MODE or NAMES reply is about, if the bot is in it.
+			IrcChannel named = Channels.Get(msg.Command == "353" ? p[2] : p[0] ?? "");
 			List<IrcChannel> left = new List<IrcChannel>();
 
 			lock (this)
@@ -169,15 +171,15 @@ namespace IrcDotNet
 					case "JOIN":
 						if (source == LocalUser)
 							Channels.Add(new IrcChannel(p[0]));
-						else if (Channels.Get(p[0]) != null)
+						else if (named != null)
 						{
 							users[source.NickName] = source;
-							Channels.Get(p[0]).AddUser(source, "");
+							named.AddUser(source, "");
 						}
 						break;
 					case "353":
 						// NAMES reply: nick, channel type, channel, then nicks with mode prefixes.
-						if (Channels.Get(p[2]) == null)
+						if (named == null)
 							break;
 						foreach (string entry in p[3].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 						{
@@ -185,7 +187,7 @@ namespace IrcDotNet
 							string modes = new string(entry.Substring(0, entry.Length - nick.Length).Select(c => "qaohv"["~&@%+".IndexOf(c)]).ToArray());
 							if (!users.ContainsKey(nick))
 								users[nick] = new IrcUser(nick);
-							Channels.Get(p[2]).AddUser(users[nick], modes);
+							named.AddUser(users[nick], modes);
 						}
 						break;
 					case "PART":
@@ -206,8 +208,8 @@ namespace IrcDotNet
 						source.NickName = p[0];
 						break;
 					case "MODE":
-						if (Channels.Get(p[0]) != null)
-							Channels.Get(p[0]).ChangeModes(p);
+						if (named != null)
+							named.ChangeModes(p);
 						break;
 				}
 			}
