@@ -60,7 +60,7 @@ namespace Tests
 			using (ConfigEditorForm F = new ConfigEditorForm(FileName))
 			{
 				foreach (string Field in new[] { "IRCServer=127.0.0.1", "IRCPort=6667", "Nick=EdBot", "AdminChan=#Ops", "PubChan=#pub",
-					"ServerIP=127.0.0.1", "ServerPort=48888", "ServerAdminPass=pw", "Perform=/a\r\n/b" })
+					"ServerIP=127.0.0.1", "ServerPort=48888", "ServerAdminPass=pw", "Perform=/a\n/b" })
 					Find<TextBox>(F, Field.Split('=')[0] + "Box").Text = Field.Substring(Field.IndexOf('=') + 1);
 				CheckedListBox Admin = Find<CheckedListBox>(F, "AdminCheckBox");
 				Admin.SetItemChecked(Admin.Items.IndexOf("!kick"), false);

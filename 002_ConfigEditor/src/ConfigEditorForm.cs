@@ -280,7 +280,7 @@ namespace ConfigEditor {
 			
 			//Save all textbox data
 			foreach(TextBox Box in TextBoxes)
-				MyWriter.WriteLine(Box.Name + '\u0002' + Box.Name.Substring(0, Box.Name.Count() - 3) + '\u0002' + Box.Text.Replace("\r\n", "\u0003"));
+				MyWriter.WriteLine(Box.Name + '\u0002' + Box.Name.Substring(0, Box.Name.Count() - 3) + '\u0002' + Box.Text.Replace("\r\n", "\n").Replace('\n', '\u0003'));
 			
 			//Save all checkbox data
 			foreach(CheckedListBox ListBox in CheckBoxes) {
