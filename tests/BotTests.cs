@@ -75,7 +75,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SquadChangesShowInPlayerInfo()
+		public void SquadChangesSpawnsAndDeathsShowInPlayerInfo()
 		{
 			string Team = Joins("Sam").Contains("team US") ? "US" : "RU";
 			H.Type("player.onSquadChange Sam " + (Team == "US" ? 1 : 2) + " 4");
@@ -85,6 +85,15 @@ namespace Tests
 			Assert.Empty(H.Irc.Lines.Seen("GUID:"));
 			H.Say("#admin", "!playerinfo sam");
 			H.Irc.Lines.WaitFor("[PlayerInfo] GUID: EA_");
+			H.Type("player.onSpawn Sam Recon VSS M9 Knife \"Motion Sensor\" Sprint Mortar");
+			H.Irc.Lines.WaitFor("Sam spawned as Recon");
+			H.Say("#public", "!playerinfo sam");
+			H.Irc.Lines.WaitFor("[PlayerInfo] Class: Recon / Team: " + Team);
+			H.Irc.Lines.WaitFor("[PlayerInfo] Weapons: [VSS M9 Knife]. Specs: [Motion Sensor Sprint Mortar].");
+			H.Type("player.onKill Sam Sam \"\" false 0 0 0 0 0 0");
+			H.Irc.Lines.WaitFor("Sam committed suicide.");
+			H.Say("#public", "!playerinfo sam");
+			H.Irc.Lines.WaitFor("[PlayerInfo] Class: Dead / Team: " + Team);
 		}
 
 		[Fact]

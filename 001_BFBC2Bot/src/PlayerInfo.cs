@@ -110,7 +110,6 @@ namespace BFBC2Bot
             lock (this)
             {
                 InGameVal = true;
-                LifeStateVal = State.Unknown;
                 ClanTagVal = C;
                 NameVal = N;
                 GuidVal = G;
