@@ -30,6 +30,7 @@ namespace BFBC2Bot
         private void CreateNewLog()
         {
             Int64 Size = 0;
+            Timer.Restart();
             List<String> Files = new List<string>(Directory.GetFiles(Directory.GetCurrentDirectory() + "\\Logs"));
             Dictionary<String, Int64> Sizes = new Dictionary<string, long>();
 
