@@ -39,11 +39,16 @@ namespace Tests
 				H.BotOut.WaitFor("Specified config file is from version 0.90, current version is 1.00.");
 				H.Bot.StandardInput.Write("y");
 				H.Bot.StandardInput.Flush();
-				for (int i = 0; Process.GetProcesses().All(P => !CommandLine(P).Contains("ConfigEditor.exe\0" + ConfigFile)); i++)
-				{
-					Assert.True(i < 100, "The config editor did not start on " + ConfigFile);
-					Thread.Sleep(100);
-				}
+				WaitUntil(true, "ConfigEditor.exe\0" + ConfigFile, "The config editor did not start on " + ConfigFile);
+			}
+		}
+
+		private static void WaitUntil(bool Running, string Command, string Message)
+		{
+			for (int i = 0; Process.GetProcesses().Any(P => CommandLine(P).Contains(Command)) != Running; i++)
+			{
+				Assert.True(i < 100, Message);
+				Thread.Sleep(100);
 			}
 		}
 
@@ -60,16 +65,25 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AnOldConfigAnsweredNGoesOn()
+		public void AnsweredNAnInvalidConfigQuitsAndAnOldOneGoesOn()
 		{
 			using (BotHarness H = new BotHarness(false))
 			{
+				string Invalid = H.Config("invalid.cfg");
+				File.WriteAllLines(Invalid, File.ReadAllLines(Invalid).Where(Line => !Line.Contains("\x2Nick\x2")));
+				H.StartBotInTerminal(Invalid);
+				H.BotOut.WaitFor("Not all config entries are valid.");
+				H.Bot.StandardInput.Write("n");
+				H.Bot.StandardInput.Flush();
+				WaitUntil(false, "BFBC2Bot.exe\0" + Invalid, "The bot did not quit.");
+
 				H.StartBotInTerminal(OldVersion(H));
 				H.BotOut.WaitFor("Specified config file is from version 0.90");
 				H.Bot.StandardInput.Write("n");
 				H.Bot.StandardInput.Flush();
 				H.Irc.Lines.WaitFor("JOIN :#admin");
 				H.GameOut.WaitFor("Bot connected.");
+				Assert.Empty(H.BotOut.Seen("Exception"));
 			}
 		}
 
@@ -129,11 +143,19 @@ namespace Tests
 				H.Irc.Lines.WaitFor("JOIN :#admin");
 				H.Say("#admin", "!quitbot");
 				H.Irc.Lines.WaitFor("QUIT");
-				for (int i = 0; Process.GetProcesses().Any(P => CommandLine(P).Contains("BFBC2Bot.exe\0" + H.Dir)); i++)
-				{
-					Assert.True(i < 100, "The bot did not quit.");
-					Thread.Sleep(100);
-				}
+				WaitUntil(false, "BFBC2Bot.exe\0" + H.Dir, "The bot did not quit.");
+			}
+		}
+
+		[Fact]
+		public void LoggingMakesItsFolderWhereTheBotRuns()
+		{
+			using (BotHarness H = new BotHarness(false))
+			{
+				H.Reset();
+				H.Start("mono", Path.Combine(BotHarness.Bin, "BFBC2Bot.exe") + " " + H.Config("bot.cfg"), H.BotOut, H.Dir);
+				H.Irc.Lines.WaitFor("JOIN :#admin");
+				Assert.NotEmpty(Directory.GetFiles(Path.Combine(H.Dir, "Logs")));
 			}
 		}
 	}

@@ -65,6 +65,10 @@ namespace Tests
 			H.Irc.Lines.WaitFor("[TeamChange] Evan changed to team US.");
 			H.Type("player.onLeave Evan");
 			H.Irc.Lines.WaitFor("[Leave] Evan has left the game.");
+			H.Type("player.onJoin Cid TAG");
+			H.Irc.Lines.WaitFor("(TAG)Cid (");
+			H.Type("player.onLeave Cid");
+			H.Irc.Lines.WaitFor("[Leave] (TAG)Cid has left the game.");
 			H.Type("server.onLoadingLevel Levels/MP_005");
 			H.Irc.Lines.WaitFor("[Event] Server is loading map Atacama Desert.");
 			H.Type("server.onLevelStarted");
@@ -78,6 +82,7 @@ namespace Tests
 		public void SquadChangesSpawnsAndDeathsShowInPlayerInfo()
 		{
 			string Team = Joins("Sam").Contains("team US") ? "US" : "RU";
+			Joins("Samuel");
 			H.Type("player.onSquadChange Sam " + (Team == "US" ? 1 : 2) + " 4");
 			Thread.Sleep(1000);
 			H.Say("#public", "!playerinfo sam");

@@ -558,10 +558,9 @@ namespace BFBC2Bot
 			List<string> banlist_lines = new List<string>();
 			foreach (BfMsg msg2 in msgs)
 			{
-				banlist_lines.AddRange(FormatBanList(msg2, idtype, filter));
+				banlist_lines.AddRange(FormatBanList(msg2, idtype, filter).Skip(banlist_lines.Count > 0 ? 1 : 0));
 			}
-			// This subtracts one for the header line. The subtraction is exact only when a single
-			// page had matches, since each page with matches contributes its own header line.
+			// This subtracts one for the header line, which only the first page with matches keeps.
 			int num = banlist_lines.Count<string>() - 1;
 			string header;
 			bool flag3 = Arguments.Count<string>() == 0;

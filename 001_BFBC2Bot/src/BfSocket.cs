@@ -34,6 +34,7 @@ namespace BFBC2Bot
             }
             catch (Exception)
             {
+                Client.Close();
                 throw new BotException();  
             }
             

@@ -21,8 +21,8 @@ namespace BFBC2Bot
         public bool Logging;
 
         /// <summary>
-        /// On any read error the editor prompt is offered; choosing N continues with whatever
-        /// fields were set.
+        /// On any read error the editor prompt is offered; choosing N quits, as the fields the bot
+        /// needs are not all set.
         /// </summary>
         public Config(string[] Args)
         {
@@ -35,6 +35,7 @@ namespace BFBC2Bot
             catch
             {
                 StartConfigEditor("Not all config entries are valid.");
+                Environment.Exit(1);
             }
 
             Channels = new string[] { PubChan, AdminChan };

@@ -31,8 +31,10 @@ namespace BFBC2Bot
         {
             Int64 Size = 0;
             Timer.Restart();
+            Directory.CreateDirectory(Directory.GetCurrentDirectory() + "\\Logs");
             List<String> Files = new List<string>(Directory.GetFiles(Directory.GetCurrentDirectory() + "\\Logs"));
             Dictionary<String, Int64> Sizes = new Dictionary<string, long>();
+            LogFileName = @"Logs\" + DateTime.Now.ToString().Replace(':', ';').Replace('/', '-') + ".html";
 
             try
             {
@@ -54,8 +56,6 @@ namespace BFBC2Bot
             {
                 Log("Error while trying to delete excess log files: " + e);
             }
-
-            LogFileName = @"Logs\" + DateTime.Now.ToString().Replace(':', ';').Replace('/', '-') + ".html";
         }
 
         public void Log(String Line)

@@ -342,6 +342,7 @@ namespace BFBC2Bot
             if(!Bot.AdminMsgTimers.ContainsKey(Name))
             {
                 Timer = new System.Timers.Timer(30 * 1000);
+                Timer.AutoReset = false;
                 Timer.Start();
                 Timer.Elapsed += new ElapsedEventHandler(AdminMsgTimerElapsed);
                 Bot.AdminMsgTimers[Name] = Timer;

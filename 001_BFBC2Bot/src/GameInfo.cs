@@ -82,8 +82,8 @@ namespace BFBC2Bot
         }
 
         /// <summary>
-        /// Tries an exact key match on the lowercased text first, then a substring match over clan
-        /// tag plus name among in-game players. Throws when none or more than one player matches.
+        /// Tries a key match ignoring case first, then a substring match over clan tag plus name
+        /// among in-game players. Throws when none or more than one player matches.
         /// </summary>
         public PlayerInfo FindPlayer(string NamePart)
         {
@@ -95,8 +95,9 @@ namespace BFBC2Bot
             {
                 // The exact-match check lets a full name win even when it is also a substring of
                 // another player's name.
-                if (Players.ContainsKey(NamePart) && Players[NamePart].InGame)
-                    return Players[NamePart];
+                string Key = Players.Keys.FirstOrDefault(K => K.ToLower() == NamePart);
+                if (Key != null && Players[Key].InGame)
+                    return Players[Key];
 
                 foreach (PlayerInfo Player in Players.Values)
                 {
@@ -173,12 +174,11 @@ namespace BFBC2Bot
             {
                 string Name = Response.Words[i + 1];
 
-                // Without "all", an unknown name leaves Player null and the Update call below
-                // throws.
+                // Without "all", an unknown name leaves Player null and is skipped.
                 if (!GetPlayer(Name, out Player, false) && GetAllPlayers)
                     Player = AddPlayer(Name);
 
-                Player.Update(Response.Words[i], Response.Words[i + 1], Response.Words[i + 2], GetTeam(Response.Words[i + 3]),
+                Player?.Update(Response.Words[i], Response.Words[i + 1], Response.Words[i + 2], GetTeam(Response.Words[i + 3]),
                               Response.Words[i + 4], Response.Words[i + 5], Response.Words[i + 6], Response.Words[i + 7],
                               Response.Words[i + 8]);
             }

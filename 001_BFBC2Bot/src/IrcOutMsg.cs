@@ -118,7 +118,8 @@ namespace BFBC2Bot
         /// <returns>A colored string.</returns>
         public static string ColorText(string Text, EColor Color)
         {
-            return "\x03" + (int)Color + Text + "\x0F";
+            // White (16) is IRC colour 0.
+            return "\x03" + (int)Color % 16 + Text + "\x0F";
         }
     }
 }

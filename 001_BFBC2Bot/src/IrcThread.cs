@@ -41,12 +41,12 @@ namespace BFBC2Bot
             Bot.Irc.RawMessageReceived += RecvIrcMsg;
             Bot.Irc.NetworkInformationReceived += SignalConnect;
 
-            Bot.Irc.Connect(Bot.Cfg.IrcServer, Convert.ToInt32(Bot.Cfg.IrcPort), RegInfo);
-
             // Blocks until SignalConnect pulses on network info, so perform lines and joins are
-            // only sent after registration.
+            // only sent after registration. Connecting under the lock keeps the pulse from
+            // coming before the wait.
             lock (this)
             {
+                Bot.Irc.Connect(Bot.Cfg.IrcServer, Convert.ToInt32(Bot.Cfg.IrcPort), RegInfo);
                 Monitor.Wait(this);
             }
 

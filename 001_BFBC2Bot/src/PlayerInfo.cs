@@ -155,7 +155,7 @@ namespace BFBC2Bot
             lock (this)
             {
                 InGame = false;
-                TeamVal.RemovePlayer();
+                TeamVal?.RemovePlayer();
                 TeamVal = null;
             }
         }
@@ -186,7 +186,7 @@ namespace BFBC2Bot
         public override string ToString()
         {
             lock (this)
-                return ClanTag != "" ? "(" + IrcOutMsg.Bold(ClanTag) + ")" + Name + " (" + Team.Name + ")" : Name;
+                return !string.IsNullOrEmpty(ClanTag) ? "(" + IrcOutMsg.Bold(ClanTag) + ")" + Name + (Team is null ? "" : " (" + Team.Name + ")") : Name;
         }
     }
 }

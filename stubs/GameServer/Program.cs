@@ -15,7 +15,7 @@ namespace GameServer
 {
 	class Player
 	{
-		public string Name, Guid, Team, Squad = "0";
+		public string Name, Guid, Team, Squad = "0", ClanTag;
 		public int Kills, Deaths;
 		public bool Alive;
 	}
@@ -131,7 +131,7 @@ namespace GameServer
 					List<Player> Found = Players.Values.Where(Pl => W[1] == "all" || (W[1] == "team" && Pl.Team == W[2]) ||
 						(W[1] == "squad" && Pl.Team == W[2] && Pl.Squad == W[3]) || (W[1] == "player" && Pl.Name == W[2])).ToList();
 					return new[] { "OK", "9", "clanTag", "name", "guid", "teamId", "squadId", "kills", "deaths", "score", "ping",
-						Found.Count.ToString() }.Concat(Found.SelectMany(Pl => new[] { "", Pl.Name, Pl.Guid, Pl.Team, Pl.Squad,
+						Found.Count.ToString() }.Concat(Found.SelectMany(Pl => new[] { Pl.ClanTag, Pl.Name, Pl.Guid, Pl.Team, Pl.Squad,
 						Pl.Kills.ToString(), Pl.Deaths.ToString(), (Pl.Kills * 100).ToString(), "0" }));
 				case "mapList.list":
 					return new[] { "OK" }.Concat(Maps.SelectMany(Map => new[] { Map, "2" }));
@@ -195,7 +195,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Each typed line is split into words on spaces, double quotes keeping a word together.
-		/// The stand-in's players follow the event before it is sent.
+		/// The stand-in's players follow the event before it is sent; a word after the name of a
+		/// player.onJoin is the player's clan tag.
 		/// </summary>
 		static void ReadInput()
 		{
@@ -214,7 +215,7 @@ namespace GameServer
 					switch (W[0])
 					{
 						case "player.onJoin":
-							Players[W[1]] = new Player { Name = W[1], Guid = "EA_" + Guid.NewGuid().ToString("N").ToUpper(),
+							Players[W[1]] = new Player { Name = W[1], ClanTag = W.Length > 2 ? W[2] : "", Guid = "EA_" + Guid.NewGuid().ToString("N").ToUpper(),
 								Team = Players.Values.Count(Pl => Pl.Team == "1") <= Players.Values.Count(Pl => Pl.Team == "2") ? "1" : "2" };
 							break;
 						case "player.onLeave":
