@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -102,6 +103,14 @@ namespace Tests
 				Find<Button>(F, "ColorDefaultsButton").PerformClick();
 				Assert.Equal("Yellow", Box.SelectedItem);
 				Assert.Equal(Color.Yellow, Find<Label>(F, "JoinTagLabel").ForeColor);
+
+				string Other = FileName.Replace(".cfg", "b.cfg");
+				File.WriteAllText(Other, File.ReadAllText(FileName).Replace("JoinColor\x2Yellow", "JoinColor\x2Red"));
+				Answering(F, "Open", () => ClickMenu(F, "LoadMenuItem"), Other);
+				File.Delete(Other);
+				Assert.Equal("Config Editor @ '" + Other + "'.", F.Text);
+				Assert.Equal("Red", Box.SelectedItem);
+				Assert.Equal(Color.Red, Find<Label>(F, "JoinTagLabel").ForeColor);
 			}
 		}
 
@@ -121,22 +130,48 @@ namespace Tests
 
 				F.Show();
 				Find<TextBox>(F, "NickBox").Text = "Changed";
-				string Asked = null;
-				Timer AnswerNo = new Timer { Interval = 200 };
-				AnswerNo.Tick += (S, E) =>
-				{
-					foreach (Form Dialog in Application.OpenForms.Cast<Form>().Where(D => D != F).ToList())
-					{
-						Asked = Dialog.Text;
-						Dialog.Controls.OfType<Button>().First(B => B.Text.Replace("&", "") == "No").PerformClick();
-					}
-				};
-				AnswerNo.Start();
-				F.Close();
-				AnswerNo.Stop();
-				Assert.Equal("Unsaved changes detected.", Asked);
+				Assert.Equal("Unsaved changes detected.", Answering(F, "No", F.Close));
 				Assert.True(F.Visible);
 			}
+
+			File.WriteAllText(FileName, "something else\n");
+			using (ConfigEditorForm F = new ConfigEditorForm(FileName))
+			{
+				F.Show();
+				ComboBox Box = Find<ComboBox>(F, "JoinColorBox");
+				Box.SelectedIndex = Box.Items.IndexOf("Red");
+				Assert.Equal("Unsaved changes detected.", Answering(F, "No", F.Close));
+				Assert.True(F.Visible);
+			}
+		}
+
+		/// <summary>
+		/// Runs Act while a timer answers each dialog it opens with Button, after putting FileToOpen
+		/// into a file dialog's file name box. Returns the title of the last dialog answered.
+		/// </summary>
+		private static string Answering(Form F, string Button, Action Act, string FileToOpen = null)
+		{
+			string Asked = null;
+			Timer Answer = new Timer { Interval = 200 };
+			Answer.Tick += (S, E) =>
+			{
+				foreach (Form Dialog in Application.OpenForms.Cast<Form>().Where(D => D != F).ToList())
+				{
+					Asked = Dialog.Text;
+					if (FileToOpen != null)
+						Controls(Dialog).OfType<ComboBox>().First(C => C.Text.EndsWith(".cfg")).Text = FileToOpen;
+					Controls(Dialog).OfType<Button>().First(B => B.Text.Replace("&", "") == Button).PerformClick();
+				}
+			};
+			Answer.Start();
+			Act();
+			Answer.Stop();
+			return Asked;
+		}
+
+		private static IEnumerable<Control> Controls(Control Parent)
+		{
+			return Parent.Controls.Cast<Control>().SelectMany(C => new[] { C }.Concat(Controls(C)));
 		}
 	}
 }

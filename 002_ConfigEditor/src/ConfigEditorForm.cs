@@ -97,6 +97,8 @@ namespace ConfigEditor {
 			
 			//Set the window label to the loaded file
 			UpdateFileName(FileName);
+			// A file that fails to load leaves the form empty, and closing compares against that.
+			CreateLoadedDataBackup();
 			
 			//Try loading the config file:
 			if(File.Exists(FileName))
@@ -307,6 +309,7 @@ namespace ConfigEditor {
 			if(OpenConfigDialog.ShowDialog() == DialogResult.OK) {
 				UpdateFileName(OpenConfigDialog.FileName);
 				ReadConfig();
+				UpdateColors();
 			}
 		}
 		
@@ -397,9 +400,9 @@ namespace ConfigEditor {
 			
 			//Check if colors are the same
 			foreach(KeyValuePair<string, Color> C in Colors)
-				if(ColorsBackup[C.Key] != C.Value) {
+				if(!ColorsBackup.ContainsKey(C.Key) || ColorsBackup[C.Key] != C.Value) {
 					UnsavedChangesDialog(E);
-					break;
+					return;
 				}
 			
 			//Check if checks are the same
@@ -407,7 +410,7 @@ namespace ConfigEditor {
 				for(int j = 0; j < CheckBoxes[i].Items.Count; j++)
 					if(CheckBoxesBackup[i][j] != CheckBoxes[i].GetItemChecked(j)) {
 						UnsavedChangesDialog(E);
-						break;
+						return;
 					}
 		}
 		
